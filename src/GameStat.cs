@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class ANIMSTATES {
+	/// <summary>
+	/// Values start at 1, so the default 0 is not a named state.
+	/// </summary>
+	public enum Infantry  { RUNNING=1, FIRE=2, DEATH=3}
+}
+
+/// <summary>
+/// These are const, so their values are copied into every caller when it is compiled; changing one
+/// requires rebuilding every assembly that uses it.
+/// </summary>
+public class SC {
+    public const int INITIAL_HEALTH = 100;
+    public const int HEALTH_STEP = 10;
+    public const int HEALTH_BASE_COST = 700;
+    public const int HEALTH_STEP_COST = 700;
+
+    public const int INITIAL_POWER = 100;
+    public const int POWER_STEP = 20;
+    public const int POWER_BASE_COST = 10;
+    public const int POWER_STEP_COST = 10;
+
+    public const int BASE_PRICE_AIRSTRIKE = 7;
+    public const int BASE_PRICE_MINE = 9;
+    public const int BASE_PRICE_INVUL = 11;
+
+    public const int PRICE_STEPPING_POWER_PRIMARY = 2;
+    public const int PRICE_STEPPING_POWER_INTERMEDIATE = 3;
+    public const int PRICE_STEPPING_POWER_ADVANCED = 4;
+    
+    public const int P_LEVEL_1 = 1; 
+    public const int P_LEVEL_2 = 6;
+    public const int P_LEVEL_3 = 12;
+
+    public const int SPECIAL_POWER_STEP = 1;
+};

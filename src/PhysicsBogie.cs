@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class PhysicsBogie : MonoBehaviour {
+	
+	public GameObject nextBogie;
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+		// Skips the frame while paused, so no gravity force builds up.
+		if(Hud.IsPaused)
+			return;
+		
+		// Clears roll every frame so the bogie stays upright.
+		transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, 0.0f);
+		// Adds extra downward force on top of the rigidbody's own gravity.
+		rigidbody.AddForce(Vector3.up  * -100.0f);
+		
+	}
+	
+	void OnTriggerExit(Collider col){
+		// Enables the next bogie only when this one leaves the tunnel exit trigger.
+		if(col.gameObject.tag == "TunnelExitTrigger" && nextBogie != null){
+			nextBogie.SetActive(true);
+		}
+	}
+}
