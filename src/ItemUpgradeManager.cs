@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class ItemUpgradeManager
 {
-	public static string KEY_IS_UPGRADE_PENDING;
+	public static string KEY_IS_UPGRADE_PENDING = "IsUpgradePending";
 
 	public static string Key_cashDelta = "CashDelta";
 

@@ -9,7 +9,7 @@ public class LevelSelection : MonoBehaviour
     public GameObject[] levels;
     public float tweenTime;
     int currentLevel;
-    public LevelCompleteFailScript LevelScript;
+    public LevelWinFail LevelScript;
     void Start()
     {
 
@@ -88,6 +88,8 @@ public class LevelSelection : MonoBehaviour
     {
         if (Constants.LevelSwitchFromMenu)
         {
+            Constants.selectedLevel = Constants.Selected_Level = currentLevel;
+            SwitchScreenScript.Target = "Level";
             Constants.Current_Scene = Constants.Android_Scene.LOADING;
             Application.LoadLevel("LoadingScene");
         }

@@ -1,9 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// The button handlers are empty, so these buttons do nothing.
+/// The pause panel: continue the level, go home to the menu or open the store.
 /// </summary>
 public class PauseScript : MonoBehaviour {
+
+	public GameObject storePanel;
 
 	// Use this for initialization
 	void Start () {
@@ -16,11 +18,17 @@ public class PauseScript : MonoBehaviour {
 	}
 	public void OnHome()
 	{
+		Methods.resumeGame();
+		SwitchScreenScript.Target = "Menu 1";
+		Application.LoadLevel("LoadingScene");
 	}
 	public void OnStore()
 	{
+		storePanel.SetActive(true);
 	}
 	public void OnContinue()
 	{
+		Methods.resumeGame();
+		gameObject.SetActive(false);
 	}
 }

@@ -91,6 +91,7 @@ public class PlayServicesManager
 		{
 			return;
 		}
+		Social.ReportScore(XP, LEADERBOARD_ID_XP, OnSubmitScore);
 	}
 
 	public static void SubmitScoreHUNTS(int HUNTS)
@@ -99,6 +100,7 @@ public class PlayServicesManager
 		{
 			return;
 		}
+		Social.ReportScore(HUNTS, LEADERBOARD_ID_HUNTS, OnSubmitScore);
 	}
 
 	public static void SubmitScoreKILLS(int KIllS)
@@ -107,6 +109,7 @@ public class PlayServicesManager
 		{
 			return;
 		}
+		Social.ReportScore(KIllS, LEADERBOARD_ID_KILLS, OnSubmitScore);
 	}
 
 	/// <summary>
@@ -119,6 +122,7 @@ public class PlayServicesManager
 
 	public static void ShowLeaderboard()
 	{
+		Social.ShowLeaderboardUI();
 	}
 
 	/// <summary>
@@ -131,6 +135,7 @@ public class PlayServicesManager
 		{
 			return;
 		}
+		Social.ReportProgress(achievementId, 100.0, OnUnlockAC);
 	}
 
 	public static void OnUnlockAC(bool result)
@@ -140,5 +145,6 @@ public class PlayServicesManager
 
 	public static void ShowAchievement()
 	{
+		Social.ShowAchievementsUI();
 	}
 }

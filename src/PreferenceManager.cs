@@ -820,7 +820,7 @@ public class PreferenceManager
 	{
 		get
 		{
-			return false;
+			return PlayerPrefs.GetInt(PreferenceManager.ADS_REMOVED, 0) == 1;
 		}
 		set
 		{
@@ -1089,7 +1089,7 @@ public class PreferenceManager
 
 	public static bool getGameTutorialShowin()
 	{
-		return true;
+		return PlayerPrefs.GetInt(PreferenceManager.K_GameTutorial, 0) == 1;
 	}
 
 	public static void setGameTutorialShown()
@@ -1099,7 +1099,7 @@ public class PreferenceManager
 
 	public static bool getLevel3TutorialShowin()
 	{
-		return true;
+		return PlayerPrefs.GetInt(PreferenceManager.K_Level3Tutorial, 0) == 1;
 	}
 
 	public static void setLevel3TutorialShown()
@@ -1109,7 +1109,7 @@ public class PreferenceManager
 
 	public static bool getLevel5TutorialShowin()
 	{
-		return true;
+		return PlayerPrefs.GetInt(PreferenceManager.K_Level5Tutorial, 0) == 1;
 	}
 
 	public static void setLevel5TutorialShown()
@@ -1119,7 +1119,7 @@ public class PreferenceManager
 
 	public static bool getStoreTutorialShown()
 	{
-		return true;
+		return PlayerPrefs.GetInt(PreferenceManager.K_StoreTutorial, 0) == 1;
 	}
 
 	public static void setStoreTutorialShowin()

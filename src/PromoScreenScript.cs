@@ -8,7 +8,7 @@ public class PromoScreenScript : MonoBehaviour {
 
 	public AnimateTweenUsingPositionArray self;
 	public AnimateTweenUsingPositionArray confirmDialogue;
-	public MainMenu mainmenu;
+	public PocketTrainMainMenu mainmenu;
 	public NewStoreScript store;
 	
 	public TextMesh orignalCost;

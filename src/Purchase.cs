@@ -372,3 +372,32 @@ public class LeaderBoard
 	}
 
 }
+public class respons
+{
+    public System.Collections.Generic.Dictionary<string, string> Response;
+}
+/// <summary>
+/// Status code to message, as the server reports it.
+/// </summary>
+public class ResponseStatus
+{
+    public System.Collections.Generic.Dictionary<int, string> info = new System.Collections.Generic.Dictionary<int, string>();
+}
+public class gangBO
+{
+}
+public class LeaderboarRewardBO
+{
+}
+/// <summary>
+/// A leaderboard news item; its category picks how RewardPopupHandler shows the reward.
+/// </summary>
+public class LeaderBoardNewsBo
+{
+    public string newsTitle;
+    public string news;
+    public double newscategory;
+    public double gold;
+    public double cash;
+    public int itemid;
+}

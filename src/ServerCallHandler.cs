@@ -18,7 +18,8 @@ public class ServerCallHandler : MonoBehaviour
     {
         get
         {
-            return _CONTROLLER_URL_LIVE;
+            // GAME_SERVER_URL points the calls at another server, such as a stand-in on this machine.
+            return Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? _CONTROLLER_URL_LIVE;
         }
     }
 
@@ -144,5 +145,39 @@ public class ServerCallHandler : MonoBehaviour
 
     public static void LoadLeaderboard(MonoBehaviour obj, int leaderboardType, Action<ServerConstants.ResponceStatusCodes, string, LeaderBoard, System.Collections.Generic.List<LeaderBoardNewsBo>> leaderboardLoadedStatusCallback)
     {
+        object leaderboardRequestObject = RequestBuilder.GetLeaderboardRequestObject(leaderboardType);
+        string paramsVal = ServerConstants.GetJSONFromObject(leaderboardRequestObject);
+        ServerCallHandler.SendCallToServer(obj, ServerCallHandler.CONTROLLER_URL, paramsVal, delegate(bool success, string responce)
+        {
+            if (!success)
+            {
+                ServerCallHandler.PrintMessageInLog("LoadLeaderboard Failed.");
+                leaderboardLoadedStatusCallback(ServerConstants.ResponceStatusCodes.NoResponce, "Please connect to internet.", null, null);
+                return;
+            }
+            try
+            {
+                FinalServerResponse serverResponse = ServerConstants.GetValueFromJSON<FinalServerResponse>(responce);
+                System.Collections.Generic.Dictionary<string, string> response = serverResponse.ServerResponse.Response;
+                ResponseStatus responseStatus = ServerConstants.GetValueFromJSON<ResponseStatus>(response[ServerConstants.keyResponseStatus]);
+                ServerConstants.ResponceStatusCodes statusCode = ServerConstants.ResponceStatusCodes.Success;
+                if (responseStatus.info.ContainsKey((int)statusCode))
+                {
+                    LeaderBoard leaderBoard = ServerConstants.GetValueFromJSON<LeaderBoard>(response[ServerConstants.keyLeaderBoard]);
+                    System.Collections.Generic.List<LeaderBoardNewsBo> news = ServerConstants.GetValueFromJSON<System.Collections.Generic.List<LeaderBoardNewsBo>>(response[ServerConstants.KeyLeaderBoardNews]);
+                    leaderboardLoadedStatusCallback(statusCode, responseStatus.info[(int)statusCode], leaderBoard, news);
+                }
+                else
+                {
+                    ServerCallHandler.PrintMessageInLog("LoadLeaderboard Failed.");
+                    leaderboardLoadedStatusCallback(ServerConstants.ResponceStatusCodes.NoResponce, "An Error occurred. Please retry.", null, null);
+                }
+            }
+            catch (System.Exception ex)
+            {
+                UnityEngine.Debug.LogError(ex.ToString());
+                leaderboardLoadedStatusCallback(ServerConstants.ResponceStatusCodes.NoResponce, "An Error occurred. Please retry.", null, null);
+            }
+        });
     }
 }

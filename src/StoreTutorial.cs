@@ -50,6 +50,7 @@ public class StoreTutorial : MonoBehaviour
         if (PreferenceManager.getStoreTutorialShown())
         {
             base.gameObject.SetActive(false);
+            return;
         }
         else
         {

@@ -13,8 +13,9 @@ public class TouchDragRotate : TouchHandler
 	protected bool isClicked = false;
 	
 	//apply idle animation
-	void Update () 
+	protected override void Update () 
 	{
+		base.Update();
 		targetRigidBody.AddTorque(0f, idleRotation * Time.deltaTime, 0f, ForceMode.Force); 
 	}
 	

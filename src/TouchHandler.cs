@@ -72,6 +72,48 @@ public abstract class TouchHandler : MonoBehaviour
     public float perspectiveZoomSpeed = 1.0f;      
 	
 	
+	/// <summary>
+	/// Follows the first touch, or the left mouse button where there is no touch: start, moves with
+	/// their delta and duration, a long-touch check while held, and the end.
+	/// </summary>
+	protected virtual void Update()
+	{
+		bool isTouch = Input.touchCount > 0;
+		Vector3 pos = isTouch ? (Vector3)Input.GetTouch(0).position : Input.mousePosition;
+		bool began = isTouch ? Input.GetTouch(0).phase == TouchPhase.Began : Input.GetMouseButtonDown(0);
+		bool ended = isTouch ? Input.GetTouch(0).phase == TouchPhase.Ended : Input.GetMouseButtonUp(0);
+		if (began)
+		{
+			touchStarted = true;
+			touchEnded = false;
+			touchStartTime = Time.time;
+			initialMousePos = prevMousePos = currMousePos = pos;
+			OnTouchStart(pos, touchType);
+			return;
+		}
+		if (!touchStarted)
+		{
+			return;
+		}
+		currMousePos = pos;
+		deltaMove = currMousePos - prevMousePos;
+		prevMousePos = currMousePos;
+		duration = Time.time - touchStartTime;
+		if (ended)
+		{
+			touchEnded = true;
+			OnTouchEnd(pos, duration, touchType);
+			ResetAllVarOnTouchEnd();
+			return;
+		}
+		touchIsMoving = deltaMove != Vector3.zero;
+		if (touchIsMoving || isTouchMovedConstantlyCalled)
+		{
+			OnTouchMoved(pos, deltaMove, duration, touchType);
+		}
+		SetTouchTypeAndTriggerEvent();
+	}
+
 	#region LongTouch methods
 	
 	/// <summary>

@@ -61,7 +61,7 @@ public class Train2 : MonoBehaviour
             }
         }
 		
-		Vector3 newPos = this.transform.forward * Mathf.Abs(Vector3.Distance(Vector3.Lerp(this.transform.position, target.position,lerpFactor), this.transform.position));
+		Vector3 newPos = this.transform.position + this.transform.forward * Mathf.Abs(Vector3.Distance(Vector3.Lerp(this.transform.position, target.position,lerpFactor), this.transform.position));
 		
 		this.transform.position = Vector3.Lerp (this.transform.position, newPos,1);
 		

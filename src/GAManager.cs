@@ -1,0 +1,7 @@
+public class GAManager
+{
+    public static void LogDesignEvent(string eventName)
+    {
+        GA.API.Design.NewEvent(eventName);
+    }
+}
