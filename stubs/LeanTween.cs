@@ -56,7 +56,7 @@ public static class LeanTween
 
     static Vector3 Set(Vector3 v, int axis, float value)
     {
-        if (axis == 0) v.x = value; else if (axis == 1) v.y = value; else v.z = value;
+        v[axis] = value;
         return v;
     }
 

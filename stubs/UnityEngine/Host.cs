@@ -123,9 +123,8 @@ namespace UnityEngine
             }
         }
 
-        static IEnumerable<Behaviour> Behaviours(bool startedOnly) => objects.ToList()
-            .Where(g => g.activeInHierarchy).SelectMany(g => g.components.ToList()).OfType<Behaviour>()
-            .Where(b => !b.destroyed && b.awoken && b.enabled && (!startedOnly || b.started)).ToList();
+        static List<Behaviour> Behaviours(bool startedOnly) => ActiveComponents().OfType<Behaviour>()
+            .Where(b => b.awoken && b.enabled && (!startedOnly || b.started)).ToList();
 
         static void Each(string method)
         {

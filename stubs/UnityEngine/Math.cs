@@ -18,6 +18,12 @@ namespace UnityEngine
         public static Vector3 right => new Vector3(1f, 0f, 0f);
         public static Vector3 forward => new Vector3(0f, 0f, 1f);
 
+        public float this[int index]
+        {
+            get => index == 0 ? x : index == 1 ? y : z;
+            set { if (index == 0) x = value; else if (index == 1) y = value; else z = value; }
+        }
+
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
         public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 

@@ -21,7 +21,7 @@ namespace UnityEngine
         public bool enabled = true;
         public bool isTrigger;
 
-        internal virtual (Vector3 center, Vector3 extents) Box() => (transform.position, Vector3.Scale(transform.lossyScale, Vector3.one) * 0.5f);
+        internal virtual (Vector3 center, Vector3 extents) Box() => (transform.position, transform.lossyScale * 0.5f);
 
         /// <summary>The world-aligned box around the collider, as Unity's bounds.</summary>
         internal (Vector3 min, Vector3 max) Bounds()
@@ -43,9 +43,7 @@ namespace UnityEngine
             float near = 0f, far = maxDistance;
             for (int i = 0; i < 3; i++)
             {
-                float o = i == 0 ? ray.origin.x : i == 1 ? ray.origin.y : ray.origin.z;
-                float d = i == 0 ? ray.direction.x : i == 1 ? ray.direction.y : ray.direction.z;
-                float lo = i == 0 ? min.x : i == 1 ? min.y : min.z, hi = i == 0 ? max.x : i == 1 ? max.y : max.z;
+                float o = ray.origin[i], d = ray.direction[i], lo = min[i], hi = max[i];
                 if (Math.Abs(d) < 1e-8f)
                 {
                     if (o < lo || o > hi) return false;
