@@ -5,8 +5,9 @@ using UnityEngine;
 
 /// <summary>
 /// Does Unity's part for the game's scripts: builds the scenes the code loads ("Menu 1",
-/// "LoadingScene", "Level") with the project's components joined as a scene joins them, loads
-/// "Menu 1", then reads standard input: tap NAME, wait SECONDS, show.
+/// "LoadingScene", "Level") with the project's components joined as a scene joins them, builds
+/// the SoundManager once as the first scene would, loads "Menu 1", then reads standard input:
+/// tap NAME, wait SECONDS, show.
 /// The cameras look straight down from y=100, so x runs across the screen, z up it, and a higher y
 /// is nearer the camera: buttons sit higher than what lies under them.
 /// </summary>
@@ -17,6 +18,8 @@ public static class Program
         Scene("Menu 1", Menu);
         Scene("LoadingScene", Loading);
         Scene("Level", Level);
+        Host.Build(Sounds);
+        Host.Run(0.02f);
         Application.LoadLevel("Menu 1");
         string line;
         while ((line = Console.ReadLine()) != null)
@@ -142,6 +145,18 @@ public static class Program
         menu.cashStore = store;
     }
 
+    /// <summary>
+    /// The game's first scene: SoundManager keeps itself (and its whole root) across loads from its
+    /// first frame on.
+    /// </summary>
+    static void Sounds()
+    {
+        SoundManager sound = Make("SoundManager", null, 0f, 0f, 0f).AddComponent<SoundManager>();
+        foreach (FieldInfo field in typeof(SoundManager).GetFields())
+            if (field.FieldType == typeof(AudioSource))
+                field.SetValue(sound, Make(field.Name, sound.gameObject, 0f, 0f, 0f).AddComponent<AudioSource>());
+    }
+
     static void Loading()
     {
         GameObject g = Make("Loading", null, 0f, 0f, 0f);
@@ -154,12 +169,6 @@ public static class Program
     /// </summary>
     static void Level()
     {
-        // Its own root: SoundManager keeps itself across loads, which keeps its whole root.
-        SoundManager sound = Make("SoundManager", null, 0f, 0f, 0f).AddComponent<SoundManager>();
-        foreach (FieldInfo field in typeof(SoundManager).GetFields())
-            if (field.FieldType == typeof(AudioSource))
-                field.SetValue(sound, Make(field.Name, sound.gameObject, 0f, 0f, 0f).AddComponent<AudioSource>());
-
         GameObject root = Make("Level", null, 0f, 0f, 0f);
         GameObject dragCamera = Cam("DragCamera", root, 0f);
         GameObject followCamera = Cam("FollowCamera", root, -25f);

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Banner and interstitial ads, none once ads are removed, and content placements through
 /// UpsightAdmanager.
 /// </summary>
-public static class AdManager
+public class AdManager
 {
     public static void hideAdmob()
     {

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Drives the train along its own forward through its Rigidbody while it is enabled, and stops at
-/// an active signal's stop trigger until that signal turns green.
+/// a red signal's stop trigger until that signal turns green.
 /// </summary>
 public class Engine : MonoBehaviour
 {
@@ -25,11 +25,8 @@ public class Engine : MonoBehaviour
             {
                 moving = true;
                 SoundManager sound = FindObjectOfType<SoundManager>();
-                if (sound != null)
-                {
-                    sound.playTrainStartSound();
-                    sound.playTrainMoveSound();
-                }
+                sound.playTrainStartSound();
+                sound.playTrainMoveSound();
             }
             rigidbody.velocity = transform.forward * speed;
         }
@@ -41,16 +38,12 @@ public class Engine : MonoBehaviour
     {
         foreach (Signal signal in FindObjectsOfType<Signal>())
         {
-            if (signal.triggerToStop == col.gameObject)
+            if (signal.triggerToStop == col.gameObject && signal.lightRed.activeSelf)
             {
                 stopped = true;
                 moving = false;
                 signal.RegisterEngine(this);
-                SoundManager sound = FindObjectOfType<SoundManager>();
-                if (sound != null)
-                {
-                    sound.playTrainStopSound();
-                }
+                FindObjectOfType<SoundManager>().playTrainStopSound();
             }
         }
     }

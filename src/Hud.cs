@@ -23,10 +23,7 @@ public class Hud : MonoBehaviour
     public static void IncrementMoveCounter()
     {
         moves++;
-        if (instance != null)
-        {
-            instance.movesText.text = moves.ToString();
-        }
+        instance.movesText.text = moves.ToString();
     }
 
     /// <summary>

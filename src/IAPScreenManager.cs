@@ -46,8 +46,7 @@ public class IAPScreenManager : MonoBehaviour {
 		string gaString = Constants.IAPEventFlowString + ":BuyCash" + 650;
 		GAManager.LogDesignEvent(gaString);
 
-		// These handlers are added on every tap and never removed here, so after two taps one
-		// completion fires both success logs.
+		// These handlers hear only this purchase's end: InAppHandler lets them go once it ends.
 		InAppHandler.InAppCanceled += delegate() {
 			GAManager.LogDesignEvent(gaString + ":Fail");
 		};

@@ -1,14 +1,16 @@
 using System;
+using System.Collections.Generic;
 
 /// <summary>
 /// The game's side of the app store: prices, cash-pack purchases and the remove-ads state.
+/// A purchase's completion and cancel handlers are let go once that purchase has ended.
 /// </summary>
-public static class InAppHandler
+public class InAppHandler
 {
     public const string RemoveAdsProduct = "removeads";
 
-    private static readonly string[] cashProducts = { "cash1", "cash2", "cash3", "cash4", "cash5", "cash6", "cash7" };
-    private static readonly int[] cashAmounts = { 650, 3100, 5500, 7500, 12500, 45000, 45000 };
+    private static string[] cashProducts = { "cash1", "cash2", "cash3", "cash4", "cash5", "cash6", "cash7" };
+    private static int[] cashAmounts = { 650, 3100, 5500, 7500, 12500, 45000, 45000 };
 
     public static event Action<int> CashPurchased;
     public static event Action InAppCompleted;
@@ -20,7 +22,7 @@ public static class InAppHandler
     /// </summary>
     public static void initialize()
     {
-        foreach (var price in StoreBilling.Prices)
+        foreach (KeyValuePair<string, string> price in StoreBilling.Prices)
         {
             Constants.InApp_PriceList[price.Key] = price.Value;
         }
@@ -42,15 +44,20 @@ public static class InAppHandler
     {
         StoreBilling.Purchase(cashProducts[pack], delegate(bool paid)
         {
+            Action ended = paid ? InAppCompleted : InAppCanceled;
+            InAppCompleted = null;
+            InAppCanceled = null;
             if (paid)
             {
                 PreferenceManager.incrementPlayerCash(cashAmounts[pack]);
-                if (CashPurchased != null) CashPurchased(cashAmounts[pack]);
-                if (InAppCompleted != null) InAppCompleted();
+                if (CashPurchased != null)
+                {
+                    CashPurchased(cashAmounts[pack]);
+                }
             }
-            else if (InAppCanceled != null)
+            if (ended != null)
             {
-                InAppCanceled();
+                ended();
             }
         });
     }

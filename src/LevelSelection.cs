@@ -29,18 +29,18 @@ public class LevelSelection : MonoBehaviour
             LeanTween.moveLocalY(gameObject, -270f, tweenTime).setEase(LeanTweenType.easeOutBack);
         }
         currentLevel = PreferenceManager.getLevelNumber();
-        // Slot index is (level % 12) - 1. Example: level 14 gives index 1, so slot 0 is done and
+        // Slot index is (level - 1) % 12. Example: level 14 gives index 1, so slot 0 is done and
         // slots 2 to 11 are locked.
         for (int i = 0; i < 12; i++)
         {
-            if (i < (currentLevel % 12) - 1)
+            if (i < (currentLevel - 1) % 12)
             {
                 levels[i].collider.enabled = false;
                 levels[i].gameObject.GetComponent<tk2dSprite>().SetSprite(2);
                 levels[i].gameObject.GetComponentInChildren<TextMesh>().text = string.Empty;
                 LeanTween.cancel(levels[i]);
             }
-            else if (i == (currentLevel % 12) - 1)
+            else if (i == (currentLevel - 1) % 12)
             {
                 levels[i].collider.enabled = true;
                 levels[i].gameObject.GetComponent<tk2dSprite>().SetSprite(0);
@@ -48,7 +48,7 @@ public class LevelSelection : MonoBehaviour
                 LeanTween.scale(levels[i].gameObject, new Vector3(1.2f, 1.2f, 1f), 0.3f).setLoopPingPong();
 
             }
-            else if (i > (currentLevel % 12) - 1)
+            else if (i > (currentLevel - 1) % 12)
             {
                 levels[i].collider.enabled = false;
                 levels[i].gameObject.GetComponent<tk2dSprite>().SetSprite(5);
@@ -58,8 +58,8 @@ public class LevelSelection : MonoBehaviour
             }
 
         }
-        // A multiple of 12 gives index -1, so the loop locks every slot; this reopens the last
-        // slot. Example: level 24 uses slot 11.
+        // A multiple of 12 uses the last slot, which the loop has already made current.
+        // Example: level 24 uses slot 11.
         if(currentLevel%12==0)
         {       
             levels[11].collider.enabled = true;

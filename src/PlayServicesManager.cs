@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Leaderboard and achievement hooks; every one returns at once unless Social.localUser is signed
-/// in.
+/// Leaderboard and achievement hooks; score and unlock hooks return at once unless
+/// Social.localUser is signed in.
 /// </summary>
 public class PlayServicesManager
 {

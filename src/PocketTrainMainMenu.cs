@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The main menu: unlocks the first episode on the first launch, shows the level map of the picked
-/// episode and unlocks episodes with cash.
+/// The main menu: unlocks the first episode on the first launch, starts the store's price list,
+/// shows the level map of the picked episode and unlocks episodes with cash.
 /// </summary>
 public class PocketTrainMainMenu : MonoBehaviour
 {
@@ -19,6 +19,7 @@ public class PocketTrainMainMenu : MonoBehaviour
             PreferenceManager.setEpisodeUnlocked(1);
             PreferenceManager.setIsFirstLaunch();
         }
+        InAppHandler.initialize();
     }
 
     /// <summary>

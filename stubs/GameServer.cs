@@ -1,7 +1,8 @@
 // Stand-in for the game's server: an HTTP listener on 127.0.0.1 that reads the posted callParams
 // with the game's own encoding (handed in as decode and encode) and answers a FinalServerResponse
 // in the same encoding. An in-app verification is refused unless a test sets AcceptPurchases; a
-// leaderboard request gets an empty board of the asked type.
+// leaderboard request gets an empty board of the asked type and the news a test sets in News
+// (none unless set).
 using System;
 using System.IO;
 using System.Linq;
@@ -17,6 +18,7 @@ public sealed class GameServer : IDisposable
     readonly Func<string, string> decode, encode;
 
     public bool AcceptPurchases;
+    public string News = "[]";
     public string Url { get; }
 
     public GameServer(Func<string, string> decode, Func<string, string> encode)
@@ -56,7 +58,7 @@ public sealed class GameServer : IDisposable
         {
             response["ResponseStatus"] = Status(1, "Success");
             response["LeaderBoard"] = new JsonObject { ["Type"] = (int)call["type"] }.ToJsonString();
-            response["LeaderBoardNews"] = "[]";
+            response["LeaderBoardNews"] = News;
         }
         else
         {

@@ -139,6 +139,7 @@ public class LevelTests : SceneTest
         Host.Build(() =>
         {
             drag = MainCamera().gameObject;
+            Sounds();
             e = MakeEngine(20f, 10f);
             follow = MainCamera().gameObject;
             follow.AddComponent<CameraFollow>().target = e.gameObject;
@@ -261,11 +262,13 @@ public class LevelTests : SceneTest
     public void RedSignalStopsTheEngineAndAfterTimeToStopItTurnsGreenAndTheEngineDrivesOn()
     {
         Signal s = null;
-        Engine e = null;
+        Engine e = null, far = null;
         Host.Build(() =>
         {
             MainCamera();
+            Sounds();
             e = MakeEngine(0f, -10f);
+            far = MakeEngine(0f, -60f);
             s = MakeSignal(0f, 3f);
         });
         Host.Tap(s.gameObject);
@@ -281,6 +284,10 @@ public class LevelTests : SceneTest
         Host.Run(1f);
         Assert.True(e.transform.position.z > 2f);
         Assert.Equal(80f, s.blocker.transform.localEulerAngles.z, 2);
+        // tapped while the next train is far away: green again before it comes, so it drives through
+        Host.Tap(s.gameObject);
+        Host.Run(10f);
+        Assert.True(s.lightGreen.activeSelf && far.transform.position.z > 2f);
     }
 
     [Fact]
@@ -300,6 +307,7 @@ public class LevelTests : SceneTest
             GameObject exit = Box(At("Exit", 0f, 30f, track), true);
             exit.tag = "TunnelExitTrigger";
             exit.AddComponent<TunnelExit>().TunnelEnterTrigger = far.GetComponent<Tunnel>();
+            Sounds();
             e = MakeEngine(0f, -2f);
             e.bogies = new[] { car1 = Box(At("Car1", 0f, -4f)), car2 = Box(At("Car2", 0f, -6f)) };
             foreach (GameObject c in e.bogies)
@@ -441,6 +449,7 @@ public class LevelTests : SceneTest
                 pb.targetObject = hud.pausePanel;
                 pb.messageName = m;
             }
+            Sounds();
             e = MakeEngine(20f, 0f);
             car = At("Car", 20f, -10f);
             TrainFollow f = car.AddComponent<TrainFollow>();

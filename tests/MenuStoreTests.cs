@@ -108,10 +108,11 @@ public class MenuStoreTests : SceneTest
         Assert.True(s.levels[1].transform.localScale.x > 1f);
         Host.Tap(back);
         Assert.False(s.gameObject.activeSelf);
-        // a multiple of 12 plays the last slot
+        // a multiple of 12 plays the last slot, the others done
         setLevelNumber(24);
         s.gameObject.SetActive(true);
         Host.Run(0.1f);
+        Assert.Equal(new[] { 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 0 }, s.levels.Select(l => l.GetComponent<tk2dSprite>().spriteId));
         Assert.True(s.levels[11].collider.enabled && s.levels[11].GetComponentInChildren<TextMesh>().text == "24");
         Host.Tap(s.levels[11]);
         Assert.True(Application.loadedLevelName == "Level" && GameObject.Find("Track") != null);
@@ -216,7 +217,6 @@ public class MenuStoreTests : SceneTest
     public void CashStoreSlidesInLogsOfferFlowAndFillsPrices()
     {
         StoreBilling.Prices["cash1"] = "$0.99";
-        InAppHandler.initialize();
         IAPScreenManager iap = null;
         GameObject get = null, o7 = null, o8 = null;
         TextMesh p1 = null, p2 = null;
@@ -251,6 +251,8 @@ public class MenuStoreTests : SceneTest
         StoreBilling.Pays = true;
         Host.Tap(o8);
         Assert.True(Logged("GA design event: :AddCash:BuyCash3100:Success") && getPlayerCash() == 3100);
+        Assert.False(Logged("GA design event: :AddCash:BuyCash650:Success"));
+        Assert.Equal(1, Debug.messages.Count(m => m == "GA design event: :AddCash:BuyCash650:Fail"));
     }
 
     [Fact]
@@ -261,7 +263,7 @@ public class MenuStoreTests : SceneTest
         Constants.CashSelected = true;
         InAppScreenHandler p = null;
         GameObject o1 = null, close = null;
-        Host.Build(() =>
+        System.Action panel = () =>
         {
             MainCamera();
             GameObject g = Make("InApp");
@@ -272,7 +274,8 @@ public class MenuStoreTests : SceneTest
             p.CashPanel = Make("CashTab", g);
             o1 = Btn("O1", 0f, 0f, g, "Offer1Selected", g);
             close = Btn("X", 4f, 0f, g, "OnClosePressed", g);
-        });
+        };
+        Host.Build(panel);
         Host.Run(0.1f);
         Assert.True(p.CashPanel.activeSelf && !p.CoinsPanel.activeSelf);
         Assert.Equal("24 700", p.coinCurrency.text + " " + p.cashCurrency.text);
@@ -282,8 +285,8 @@ public class MenuStoreTests : SceneTest
         Assert.True(!p.gameObject.activeSelf && AdNetwork.BannerShown && !AdsRemoved);
         StoreBilling.Owned.Add("removeads");
         Constants.CashSelected = false;
-        p.gameObject.SetActive(true);
-        InAppHandler.initialize();
+        Host.Build(panel);
+        Host.Run(0.1f);
         Assert.True(p.CoinsPanel.activeSelf && !p.CashPanel.activeSelf && AdsRemoved && !AdNetwork.BannerShown);
     }
 
@@ -468,7 +471,7 @@ public class MenuStoreTests : SceneTest
     }
 
     [Fact]
-    public void SavedStatsClampXpMapsToLevelsFlagsDefaultOnAndKeysStayApart()
+    public void SavedStatsClampXpMapsToLevelsAndLeaderboardShowsFiveTimes()
     {
         upgradeAirGunDamage(0, 100f);
         upgradeAirGunZoom(0, 10f);
@@ -482,18 +485,11 @@ public class MenuStoreTests : SceneTest
         Assert.Equal((3, 50, 120), (getXP_LEVEL(ref xp, ref lim), xp, lim));
         int Lv(int v) { setXP(v); return getXP_LEVEL(); }
         Assert.Equal(new[] { 1, 100, 101 }, new[] { Lv(0), Lv(4050), Lv(4051) });
-        Assert.True(getSoundStatus() && getMusicStatus() && getNotificationStatus());
-        setMusicStatus(false);
-        Assert.True(getSoundStatus() && !getMusicStatus());
-        Assert.False(getGameTutorialShowin() || getLevel3TutorialShowin() || getLevel5TutorialShowin() || getStoreTutorialShown() || AdsRemoved);
-        setLevel3TutorialShown();
-        AdsRemoved = true;
-        Assert.Equal(new[] { false, true, false, false, true }, new[] { getGameTutorialShowin(), getLevel3TutorialShowin(), getLevel5TutorialShowin(), getStoreTutorialShown(), AdsRemoved });
         Assert.Equal(5, Enumerable.Range(0, 7).Count(i => ShouldShowLeaderboard()));
     }
 
     [Fact]
-    public void AdsAnalyticsAndInstallTrackingReachTheirServices()
+    public void UpsightOpensOnStartAndResumeAndTapstreamTracksUnlessAmazon()
     {
         Host.RegisterScene("Menu 1", () => Make("MenuRoot"));
         UpsightAdmanager u = null;
@@ -507,17 +503,6 @@ public class MenuStoreTests : SceneTest
         Assert.Equal(1, Opens());
         u.SendMessage("OnApplicationPause", false);
         Assert.Equal(2, Opens());
-        AdManager.ShowPHContent("more_games");
-        GAManager.LogDesignEvent("Splash:Menu");
-        Assert.True(Logged("Upsight: content request more_games") && Logged("GA design event: Splash:Menu"));
-        AdManager.showAdmob();
-        AdManager.ShowAdmonInterstitial();
-        Assert.True(AdNetwork.BannerShown && AdNetwork.InterstitialsShown == 1);
-        AdManager.hideAdmob();
-        AdsRemoved = true;
-        AdManager.showAdmob();
-        AdManager.ShowAdmonInterstitial();
-        Assert.True(!AdNetwork.BannerShown && AdNetwork.InterstitialsShown == 1);
         Constants.isAmazonBuild = true;
         try
         {

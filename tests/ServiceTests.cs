@@ -60,17 +60,23 @@ public class ServiceTests : SceneTest
     });
 
     [Fact]
-    public void LeaderboardComesBackWithItsTypeAndNews() => WithServer((server, h) =>
+    public void LeaderboardComesBackWithItsTypeAndNews()
     {
-        Codes code = Codes.NoResponce;
-        LeaderBoard board = null;
-        List<LeaderBoardNewsBo> news = null;
-        ServerCallHandler.LoadLeaderboard(h, ServerConstants.LEADERBOARD_TYPE_WEEKLY, (c, m, b, n) => (code, board, news) = (c, b, n));
-        Await(() => board != null);
-        Assert.Equal(Codes.Success, code);
-        Assert.Equal(ServerConstants.LEADERBOARD_TYPE_WEEKLY, board.Type);
-        Assert.Empty(news);
-    });
+        Application.platform = RuntimePlatform.Android;
+        WithServer((server, h) =>
+        {
+            Assert.False(Logged("Exception:"));
+            server.News = "[{\"newsTitle\":\"Top hunter\",\"newscategory\":2,\"cash\":500}]";
+            Codes code = Codes.NoResponce;
+            LeaderBoard board = null;
+            List<LeaderBoardNewsBo> news = null;
+            ServerCallHandler.LoadLeaderboard(h, ServerConstants.LEADERBOARD_TYPE_WEEKLY, (c, m, b, n) => (code, board, news) = (c, b, n));
+            Await(() => board != null);
+            Assert.Equal(Codes.Success, code);
+            Assert.Equal(ServerConstants.LEADERBOARD_TYPE_WEEKLY, board.Type);
+            Assert.Equal(("Top hunter", 2.0, 500.0), (news[0].newsTitle, news[0].newscategory, news[0].cash));
+        });
+    }
 
     [Fact]
     public void UnreachableServerHandsBackFailure()

@@ -201,7 +201,6 @@ namespace UnityEngine
             if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = color;
         }
 
-        public Color GetPixel(int x, int y) => pixels[y * width + x];
         public void SetPixels(Color[] colors, int miplevel) => Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length));
         public void Apply() { }
     }
@@ -276,18 +275,24 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>The Android bridge: there is no device here, so every call answers its default.</summary>
+    /// <summary>
+    /// The Android bridge: there is no device here, so a call asked for an object answers a blank
+    /// one and any other call answers its default.
+    /// </summary>
     public class AndroidJavaObject
     {
         public AndroidJavaObject(string className, params object[] args) { }
-        public T Call<T>(string methodName, params object[] args) => default;
+        public T Call<T>(string methodName, params object[] args) => Answer<T>(methodName);
+
+        protected static T Answer<T>(string name) =>
+            typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(name) : default;
     }
 
     public class AndroidJavaClass : AndroidJavaObject
     {
         public AndroidJavaClass(string className) : base(className) { }
-        public T GetStatic<T>(string fieldName) => default;
-        public T CallStatic<T>(string methodName, params object[] args) => default;
+        public T GetStatic<T>(string fieldName) => Answer<T>(fieldName);
+        public T CallStatic<T>(string methodName, params object[] args) => Answer<T>(methodName);
     }
 
     /// <summary>The sign-in and leaderboard service: signed out until Authenticate, and it remembers what was reported.</summary>

@@ -207,7 +207,6 @@ namespace UnityEngine
         public static void SetMouseButton(int button, bool pressed) => held[button] = pressed;
         public static void SetTouches(params Touch[] current) => touches = current;
 
-        public static bool GetMouseButton(int button) => held[button];
         public static bool GetMouseButtonDown(int button) => down[button];
         public static bool GetMouseButtonUp(int button) => up[button];
         public static Touch GetTouch(int index) => touches[index];
