@@ -19,6 +19,7 @@ public class PauseScript : MonoBehaviour {
 	public void OnHome()
 	{
 		Methods.resumeGame();
+		FindObjectOfType<SoundManager>().stopTrainMoveSound();
 		SwitchScreenScript.Target = "Menu 1";
 		Application.LoadLevel("LoadingScene");
 	}

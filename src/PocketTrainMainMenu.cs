@@ -41,11 +41,12 @@ public class PocketTrainMainMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// Unlocks the selected episode when the saved cash covers it, else opens the cash store.
+    /// Unlocks the selected episode when the saved cash covers it, else opens the cash store. An
+    /// episode already unlocked, whose button has not been refreshed yet, is not bought again.
     /// </summary>
     public void UnlockEpisodeWithCash(int cash)
     {
-        if (ignoreInput)
+        if (ignoreInput || PreferenceManager.getEpisodeUnlockedStatus(Constants.selectedEpisode))
         {
             return;
         }

@@ -134,6 +134,7 @@ public class StoreTutorial : MonoBehaviour
         this.bg.SetActive(false);
         this.enableColliders();
         PreferenceManager.setStoreTutorialShowin();
+        base.gameObject.SetActive(false);
     }
 
     private void disableColliders()

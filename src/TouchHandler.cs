@@ -232,18 +232,18 @@ public abstract class TouchHandler : MonoBehaviour
 			float deltaMagnitudeDiff = prevTouchDeltaMag - touchDeltaMag;
 
 			// If the camera is orthographic...
-			if (camera.isOrthoGraphic)
+			if (cam.isOrthoGraphic)
 			{
 				// ... change the orthographic size based on the change in distance between the touches.
-				GetComponent<tk2dCamera>().ZoomFactor += deltaMagnitudeDiff * orthoZoomSpeed;
+				cam.GetComponent<tk2dCamera>().ZoomFactor += deltaMagnitudeDiff * orthoZoomSpeed;
 			}
 			else
 			{
 				// Otherwise change the field of view based on the change in distance between the touches.
-				camera.fieldOfView += deltaMagnitudeDiff * perspectiveZoomSpeed;
+				cam.fieldOfView += deltaMagnitudeDiff * perspectiveZoomSpeed;
 
 				// Clamp the field of view to make sure it's between 0 and 180.
-				camera.fieldOfView = Mathf.Clamp(camera.fieldOfView, 0.1f, 179.9f);
+				cam.fieldOfView = Mathf.Clamp(cam.fieldOfView, 0.1f, 179.9f);
 			}
 		}
     }

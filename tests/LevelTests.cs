@@ -479,6 +479,7 @@ public class LevelTests : SceneTest
         Host.Tap(GameObject.Find("OnHome"));
         Host.Run(0.1f);
         Assert.Equal("Menu 1", Application.loadedLevelName);
+        Assert.False(Object.FindObjectOfType<SoundManager>().TrainMoveSound.isPlaying);
         Assert.NotNull(GameObject.Find("Menu"));
         Assert.False(Hud.IsPaused);
         Assert.Equal(1f, Time.timeScale);
@@ -508,7 +509,7 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
-    public void DraggingTheModelByMouseOrTouchSpinsItsBodyAndADragBesideItDoesNot()
+    public void DraggingTheModelByMouseOrTouchSpinsItsBodyAPinchZoomsAndADragBesideItDoesNot()
     {
         Camera cam = null;
         Rigidbody body = null;
@@ -539,6 +540,11 @@ public class LevelTests : SceneTest
         }
         Assert.True(body.angularVelocity.y > spin + 3f);
         spin = body.angularVelocity.y;
+        // two fingers spreading from 160 px apart to 180 px apart narrow the camera's view by 20
+        Input.SetTouches(new Touch { position = new Vector2(100f, 100f), deltaPosition = new Vector2(-10f, 0f), phase = TouchPhase.Moved },
+            new Touch { position = new Vector2(280f, 100f), deltaPosition = new Vector2(10f, 0f), phase = TouchPhase.Moved });
+        Host.Run(0.02f);
+        Assert.Equal(40f, cam.fieldOfView, 3);
         Input.SetTouches();
         Input.mousePosition = new Vector3(780f, 460f, 0f);
         Input.SetMouseButton(0, true);

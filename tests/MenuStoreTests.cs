@@ -83,10 +83,11 @@ public class MenuStoreTests : SceneTest
         Host.Tap(b[1].lockedState);
         Host.Run(1f);
         Assert.True(b[1].lockedState.activeSelf && Logged("GA design event: :AddCash"));
-        setPlayerCash(600);
+        setPlayerCash(1000);
+        Host.Tap(b[1].lockedState);
         Host.Tap(b[1].lockedState);
         Host.Run(0.3f);
-        Assert.True(b[1].currentState.activeSelf && getPlayerCash() == 100 && LevelButtonController.MaxUnlockedLevel == 2);
+        Assert.True(b[1].currentState.activeSelf && getPlayerCash() == 500 && LevelButtonController.MaxUnlockedLevel == 2);
         eps.setScrollPos(b[1]);
         Assert.Equal(0.25f, eps.scroll.Value);
     }
@@ -388,15 +389,14 @@ public class MenuStoreTests : SceneTest
         Assert.True(t.upgradeShieldSuccessDialog.activeSelf && getPlayerCash() == 0);
         Ok();
         Ok();
-        Assert.True(getStoreTutorialShown() && !t.tutorialCompleteDialog.activeSelf && !t.bg.activeSelf && t.btnPlay.collider.enabled);
-        // the next visit skips it and leaves the upgrade button working
-        t.gameObject.SetActive(false);
-        t.gameObject.SetActive(true);
-        Assert.False(t.gameObject.activeSelf);
+        Assert.True(getStoreTutorialShown() && !t.gameObject.activeSelf && !t.bg.activeSelf && t.btnPlay.collider.enabled);
+        // the rest of the visit leaves the upgrade button working, and the next visit skips it
         setPlayerCoins(100);
         Host.Tap(gun);
         Host.Tap(gun);
         Assert.Equal(50, getPlayerCoins());
+        t.gameObject.SetActive(true);
+        Assert.False(t.gameObject.activeSelf);
     }
 
     [Fact]
