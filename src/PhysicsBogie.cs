@@ -9,14 +9,14 @@ public class PhysicsBogie : MonoBehaviour {
 	
 	}
 	
-	// Update is called once per frame
-	void Update () {
+	// FixedUpdate is called once per physics step
+	void FixedUpdate () {
 		
-		// Skips the frame while paused, so no gravity force builds up.
+		// Skips the step while paused, so no gravity force builds up.
 		if(Hud.IsPaused)
 			return;
 		
-		// Clears roll every frame so the bogie stays upright.
+		// Clears roll every step so the bogie stays upright.
 		transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, 0.0f);
 		// Adds extra downward force on top of the rigidbody's own gravity.
 		rigidbody.AddForce(Vector3.up  * -100.0f);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -197,16 +198,17 @@ public class PreferenceManager
 
 	public static int getAirGunRate(string gunRateName)
 	{
-		// This generic getter falls back to 70 for every key. The numbered getters fall back to
-		// 120, 200, 300 and 450 for AirGunRate2 to AirGunRate5. Until a value is stored, the two
-		// paths report different rates for the same gun.
-		return PlayerPrefs.GetInt(gunRateName, 70);
+		// An unset key falls back to its gun's base rate, as the numbered getters do; any other
+		// key falls back to 70.
+		int gun = Array.IndexOf(new string[] { K_AirGunRate1, K_AirGunRate2, K_AirGunRate3, K_AirGunRate4, K_AirGunRate5 }, gunRateName);
+		int[] baseRates = { BASE_AIR_GUN_RATE_1, BASE_AIR_GUN_RATE_2, BASE_AIR_GUN_RATE_3, BASE_AIR_GUN_RATE_4, BASE_AIR_GUN_RATE_5 };
+		return PlayerPrefs.GetInt(gunRateName, gun < 0 ? 70 : baseRates[gun]);
 	}
 
 	public void upgradeAirGunRate(string gunRateName, int pRate)
 	{
-		// The read and the write go through the generic getter, so an unset key starts from 70
-		// whatever gun it belongs to.
+		// The read and the write go through the generic getter, so an unset key starts from its
+		// gun's base rate.
 		PreferenceManager.setAirGunRate(gunRateName, PreferenceManager.getAirGunRate(gunRateName) + pRate);
 	}
 
@@ -1002,10 +1004,9 @@ public class PreferenceManager
 
 	public static void setPromoTimer(DateTime t)
 	{
-		// Written with DateTime.ToString() and read back with DateTime.Parse, and both use the
-		// current culture. If the device culture changes between the save and the load, Parse can
-		// misread the value or throw FormatException.
-		PlayerPrefs.SetString(PreferenceManager.Promo_Timer_Tag, t.ToString());
+		// Written and read back in the invariant culture, so a change of the device culture between
+		// the save and the load reads the same time.
+		PlayerPrefs.SetString(PreferenceManager.Promo_Timer_Tag, t.ToString(CultureInfo.InvariantCulture));
 	}
 
 	public static DateTime getPromoTimer()
@@ -1017,7 +1018,7 @@ public class PreferenceManager
 		{
 			return DateTime.MinValue;
 		}
-		return DateTime.Parse(@string);
+		return DateTime.Parse(@string, CultureInfo.InvariantCulture);
 	}
 
 	private static string GAME_CLOSE_TIME = "gameclosetime";
@@ -1026,7 +1027,7 @@ public class PreferenceManager
 	{
 		// Stores local time from DateTime.Now, so comparisons with this value should also use
 		// local time.
-		PlayerPrefs.SetString(PreferenceManager.GAME_CLOSE_TIME, DateTime.Now.ToString());
+		PlayerPrefs.SetString(PreferenceManager.GAME_CLOSE_TIME, DateTime.Now.ToString(CultureInfo.InvariantCulture));
 	}
 
 	public static DateTime getGameCloseTime()
@@ -1038,7 +1039,7 @@ public class PreferenceManager
 		{
 			return DateTime.MinValue;
 		}
-		return DateTime.Parse(@string);
+		return DateTime.Parse(@string, CultureInfo.InvariantCulture);
 	}
 
 	private const string Fuel_VALUE_TAG = "adrenalineValue";

@@ -81,6 +81,7 @@ public class ServerCallHandler : MonoBehaviour
         {
             onComplete(false, www.error);
         }
+        www.Dispose();
     }
 
     public static void VerifyInappPurchase(MonoBehaviour obj, string purchaseData, string signature, Action<ServerConstants.ResponceStatusCodes, string, string> inAppVerifyCallback)

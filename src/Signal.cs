@@ -66,7 +66,10 @@ public class Signal : MonoBehaviour
         base.gameObject.GetComponent<AudioSource>().Stop();
         this.startTimer = false;
         LeanTween.rotateLocal(this.blocker, new Vector3(0f, 0f, 80f), 1f).setEase(LeanTweenType.easeOutBack);
-        this.engineToStop.startEngine();
+        if (this.engineToStop != null)
+        {
+            this.engineToStop.startEngine();
+        }
     }
 
     public void RegisterEngine(Engine e)

@@ -31,7 +31,7 @@ public class SingeltonBase<T> : MonoBehaviour where T : Component
         {
             SingeltonBase<T>._instance = (this as T);
         }
-        else
+        else if (SingeltonBase<T>._instance != this)
         {
             UnityEngine.Object.Destroy(base.gameObject);
         }

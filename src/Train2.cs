@@ -21,6 +21,7 @@ public class Train2 : MonoBehaviour
 	public GameObject Anchor;
 	void Start ()
 	{
+		lerpRange = maxLerpFactor - minLerpFactor;
 		StartCoroutine("follow");
 	}
 	

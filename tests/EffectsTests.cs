@@ -153,7 +153,10 @@ public class EffectsTests : SceneTest
     [Fact]
     public void SingletonKeepsFirstDestroysSecondAndCreatesWhenNone()
     {
-        OneOnly first = Make("first").AddComponent<OneOnly>();
+        OneOnly first = null;
+        // read by another script before its Awake, it stays the one
+        Host.Build(() => { first = Make("first").AddComponent<OneOnly>(); Assert.Same(first, OneOnly.Instance); });
+        Assert.True(first);
         OneOnly second = Make("second").AddComponent<OneOnly>();
         Assert.False(second.gameObject);
         Host.RegisterScene("next", () => { });

@@ -162,6 +162,7 @@ public class LevelTests : SceneTest
             Train2 t2 = car2.AddComponent<Train2>();
             t2.target = car1.transform;
             t2.minLerpFactor = 0.05f;
+            t2.maxLerpFactor = 0.5f;
             t2.maxDist = 5f;
             car3 = At("Car3", 20f, 1f);
             TrainFollow b = car3.AddComponent<TrainFollow>();
@@ -181,7 +182,8 @@ public class LevelTests : SceneTest
         Assert.True(p.z > 29f);
         Assert.Equal(p.z - 10f, follow.transform.position.z, 3);
         Assert.InRange(Vector3.Distance(p, car1.transform.position), 2.5f, 4.5f);
-        Assert.True(Vector3.Distance(car1.transform.position, car2.transform.position) < 4f);
+        // farther than minDist the car's factor grows, so it closes up
+        Assert.True(Vector3.Distance(car1.transform.position, car2.transform.position) < 1f);
         Assert.False(car3.GetComponent<TrainFollow>().enabled);
         Assert.True(Vector3.Distance(c1, car3.transform.position) < 0.25f);
         Assert.False(Logged("Exception"));

@@ -330,11 +330,14 @@ public class MenuStoreTests : SceneTest
         Assert.True(Logged("GA design event: Promo:TryNow:Result"));
         Host.Tap(ok);
         Assert.True(getIsPromoShown());
-        // a saved promo time that runs out hides the button
+        // a saved promo time that runs out hides the button, read the same under another device culture
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("en-US");
         setPromoTimer(System.DateTime.Now.AddSeconds(5));
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("th-TH");
         PromoScreenScript q = null;
-        Host.Build(() => q = Promo());
-        Host.Run(1.5f);
+        try { Host.Build(() => q = Promo()); Host.Run(1.5f); }
+        finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
         Assert.True(q.promoButton.activeSelf && q.label.activeSelf);
         Host.Run(5f);
         Assert.False(q.promoButton.activeSelf || q.label.activeSelf);
@@ -397,6 +400,8 @@ public class MenuStoreTests : SceneTest
         Assert.Equal(50, getPlayerCoins());
         t.gameObject.SetActive(true);
         Assert.False(t.gameObject.activeSelf);
+        Host.Tap(gun);
+        Assert.True(gun.collider.enabled && !t.upgradeGunSuccessDialog.activeSelf && getPlayerCoins() < 50);
     }
 
     [Fact]

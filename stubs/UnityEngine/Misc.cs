@@ -224,11 +224,13 @@ namespace UnityEngine
         public byte[] data => Encoding.UTF8.GetBytes(string.Join("&", fields));
     }
 
-    /// <summary>A real HTTP POST; a coroutine that yields it waits until it is done.</summary>
-    public sealed class WWW
+    /// <summary>A real HTTP POST; a coroutine that yields it waits until it is done; Dispose releases its messages.</summary>
+    public sealed class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         volatile bool finished;
+        HttpRequestMessage request;
+        HttpResponseMessage response;
 
         public bool isDone => finished;
         public string text { get; private set; } = "";
@@ -236,20 +238,20 @@ namespace UnityEngine
 
         public WWW(string url, byte[] postData, Hashtable headers)
         {
-            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, url) { Content = new ByteArrayContent(postData) };
+            request = new HttpRequestMessage(HttpMethod.Post, url) { Content = new ByteArrayContent(postData) };
             foreach (DictionaryEntry h in headers)
             {
                 if ((string)h.Key == "Content-Type") request.Content.Headers.TryAddWithoutValidation("Content-Type", (string)h.Value);
                 else request.Headers.TryAddWithoutValidation((string)h.Key, (string)h.Value);
             }
-            Send(request);
+            Send();
         }
 
-        async void Send(HttpRequestMessage request)
+        async void Send()
         {
             try
             {
-                HttpResponseMessage response = await client.SendAsync(request);
+                response = await client.SendAsync(request);
                 text = await response.Content.ReadAsStringAsync();
                 if (!response.IsSuccessStatusCode) error = (int)response.StatusCode + " " + response.ReasonPhrase;
             }
@@ -258,6 +260,12 @@ namespace UnityEngine
                 error = e.Message;
             }
             finished = true;
+        }
+
+        public void Dispose()
+        {
+            request.Dispose();
+            response?.Dispose();
         }
     }
 
