@@ -320,12 +320,12 @@ public class LevelWinFail : MonoBehaviour
         }
         // Levels 6, 12 and 16 give coins only the first time. A replay shows 0, and HasPlayedLevel
         // records the first play.
-        int[] arr = new int[3] { 6, 12, 16 };
+        int[] firstPlayCoinLevels = { 6, 12, 16 };
         int levelNo = Constants.Selected_Level;
         bool canSetZero = false;
-        foreach (int t in arr)
+        foreach (int level in firstPlayCoinLevels)
         {
-            if (t == levelNo)
+            if (level == levelNo)
             {
                 canSetZero = true;
                 break;

@@ -871,9 +871,9 @@ public class PreferenceManager
 		// Every call uses up one showing, whether or not the leaderboard is then shown. The stored
 		// count runs 0 to 4 while the method returns true, so it returns true on the first five
 		// calls and false from then on.
-		int num = PlayerPrefs.GetInt(PreferenceManager.LEADERBOARDCOUNT, 0);
-		PlayerPrefs.SetInt(PreferenceManager.LEADERBOARDCOUNT, num + 1);
-		return num < PreferenceManager.leaderboardShowCount;
+		int shownCount = PlayerPrefs.GetInt(PreferenceManager.LEADERBOARDCOUNT, 0);
+		PlayerPrefs.SetInt(PreferenceManager.LEADERBOARDCOUNT, shownCount + 1);
+		return shownCount < PreferenceManager.leaderboardShowCount;
 	}
 
 	public static void setKillShot(int pKIllShot)
@@ -915,9 +915,9 @@ public class PreferenceManager
 	public static int getXP_LEVEL()
 	{
 		// The ref arguments are only placeholders, and the overload replaces both values.
-		int num = 1;
-		int num2 = 1;
-		return PreferenceManager.getXP_LEVEL(ref num, ref num2);
+		int xp = 1;
+		int xpLimit = 1;
+		return PreferenceManager.getXP_LEVEL(ref xp, ref xpLimit);
 	}
 
 	/// <summary>
@@ -948,20 +948,20 @@ public class PreferenceManager
 		// 5682, 8466, …. XP of exactly 4050 gives 100, and XP of 4051 to 5682 gives 101. In this
 		// branch xp stays the absolute total and xpLim is the absolute upper bound, not the width
 		// of the level.
-		int num = PreferenceManager.MAX_XP_VALS[PreferenceManager.MAX_XP_VALS.Length - 1];
-		int num2 = PreferenceManager.MAX_XP_VALS[PreferenceManager.MAX_XP_VALS.Length - 2];
-		int num3 = num - num2;
-		int num4 = 1152;
-		int num5 = 100;
-		while (xp > num)
+		int upperBound = PreferenceManager.MAX_XP_VALS[PreferenceManager.MAX_XP_VALS.Length - 1];
+		int lowerBound = PreferenceManager.MAX_XP_VALS[PreferenceManager.MAX_XP_VALS.Length - 2];
+		int width = upperBound - lowerBound;
+		int widthGrowth = 1152;
+		int level = 100;
+		while (xp > upperBound)
 		{
-			num2 = num;
-			num = num2 + num3 + num4;
-			num3 = num - num2;
-			num5++;
+			lowerBound = upperBound;
+			upperBound = lowerBound + width + widthGrowth;
+			width = upperBound - lowerBound;
+			level++;
 		}
-		xpLim = num;
-		return num5;
+		xpLim = upperBound;
+		return level;
 	}
 
 	/// <summary>
@@ -1011,14 +1011,14 @@ public class PreferenceManager
 
 	public static DateTime getPromoTimer()
 	{
-		string @string = PlayerPrefs.GetString(PreferenceManager.Promo_Timer_Tag, string.Empty);
+		string savedTime = PlayerPrefs.GetString(PreferenceManager.Promo_Timer_Tag, string.Empty);
 		// A missing key comes back as the empty string and maps to DateTime.MinValue, which
 		// callers can treat as "never set".
-		if (@string == string.Empty)
+		if (savedTime == string.Empty)
 		{
 			return DateTime.MinValue;
 		}
-		return DateTime.Parse(@string, CultureInfo.InvariantCulture);
+		return DateTime.Parse(savedTime, CultureInfo.InvariantCulture);
 	}
 
 	private static string GAME_CLOSE_TIME = "gameclosetime";
@@ -1034,12 +1034,12 @@ public class PreferenceManager
 	{
 		// Missing key gives DateTime.MinValue. The culture rule for the promo timer applies here
 		// too.
-		string @string = PlayerPrefs.GetString(PreferenceManager.GAME_CLOSE_TIME, string.Empty);
-		if (@string == string.Empty)
+		string savedTime = PlayerPrefs.GetString(PreferenceManager.GAME_CLOSE_TIME, string.Empty);
+		if (savedTime == string.Empty)
 		{
 			return DateTime.MinValue;
 		}
-		return DateTime.Parse(@string, CultureInfo.InvariantCulture);
+		return DateTime.Parse(savedTime, CultureInfo.InvariantCulture);
 	}
 
 	private const string Fuel_VALUE_TAG = "adrenalineValue";

@@ -40,8 +40,7 @@ public class PromoScreenScript : MonoBehaviour {
 			UpdateGunsStats((int)Constants.discountedWeaponInfo.id-1);
 			mainmenu.SetIgnoreInput(true);
 			Show ();
-			DateTime curTime = DateTime.Now.AddHours(PROMO_DURATION_HOURS);
-			PreferenceManager.setPromoTimer(curTime);
+			PreferenceManager.setPromoTimer(DateTime.Now.AddHours(PROMO_DURATION_HOURS));
 		}
 
 		if(PreferenceManager.getPromoTimer() == DateTime.MinValue){
@@ -117,7 +116,7 @@ public class PromoScreenScript : MonoBehaviour {
 	
 	public void OnBuyPressed_Old(){
 		GAManager.LogDesignEvent(Constants.IAPEventFlowString);
-		int police = (int)Constants.discountedWeaponInfo.id -1;
+		int gunIndex = (int)Constants.discountedWeaponInfo.id -1;
 	}
 	private void UpdateGunsStats(int index){
 		stablitiy.text = PreferenceManager.getAirGunStability(index) + "";
@@ -127,31 +126,31 @@ public class PromoScreenScript : MonoBehaviour {
 	}
 	
 	private void ShowInapp(Action openInapp){
-		int police = (int)Constants.discountedWeaponInfo.id -1;
-		int policep = (int)Constants.discountedWeaponInfo.discountedbuyingAmount;
-		bool cashExist = STATCONSTANTS.gunPurchasePriceType[(int)police] == 2;
-		if(cashExist)
+		int gunIndex = (int)Constants.discountedWeaponInfo.id -1;
+		int price = Constants.discountedWeaponInfo.discountedbuyingAmount;
+		bool priceInCoins = STATCONSTANTS.gunPurchasePriceType[gunIndex] == 2;
+		if(priceInCoins)
 		{
 			Constants.CashSelected = false;
-			if( ( PreferenceManager.getPlayerCoins() + 15 ) >= policep ){
+			if( ( PreferenceManager.getPlayerCoins() + 15 ) >= price ){
 				store.IAPScreen.SendMessage("Offer1Selected");
 			}
-			else if( ( PreferenceManager.getPlayerCoins() + 30 ) >= policep ){
+			else if( ( PreferenceManager.getPlayerCoins() + 30 ) >= price ){
 				store.IAPScreen.SendMessage("Offer2Selected");
 			}
-			else if(( PreferenceManager.getPlayerCoins() + 80 ) >= policep ){
+			else if(( PreferenceManager.getPlayerCoins() + 80 ) >= price ){
 				store.IAPScreen.SendMessage("Offer3Selected");
 			}
-			else if(( PreferenceManager.getPlayerCoins() + 165 ) >= policep ){
+			else if(( PreferenceManager.getPlayerCoins() + 165 ) >= price ){
 				store.IAPScreen.SendMessage("Offer4Selected");
 			}
-			else if(( PreferenceManager.getPlayerCoins() + 250 ) >= policep ){
+			else if(( PreferenceManager.getPlayerCoins() + 250 ) >= price ){
 				store.IAPScreen.SendMessage("Offer5Selected");
 			}
-			else if(( PreferenceManager.getPlayerCoins() + 520 ) >= policep ){
+			else if(( PreferenceManager.getPlayerCoins() + 520 ) >= price ){
 				store.IAPScreen.SendMessage("Offer6Selected");
 			}  
-			else if(( PreferenceManager.getPlayerCoins() + 900 ) >= policep ){
+			else if(( PreferenceManager.getPlayerCoins() + 900 ) >= price ){
 				store.IAPScreen.SendMessage("Offer6aSelected");
 			} 
 			else  {
@@ -161,25 +160,25 @@ public class PromoScreenScript : MonoBehaviour {
 		else  
 		{
 			Constants.CashSelected = true;
-			if( (PreferenceManager.getPlayerCash() + 650) >= policep ){
+			if( (PreferenceManager.getPlayerCash() + 650) >= price ){
 				store.IAPScreen.SendMessage("Offer7Selected");
 			}
-			else if( (PreferenceManager.getPlayerCash() + 3100) >= policep ){
+			else if( (PreferenceManager.getPlayerCash() + 3100) >= price ){
 				store.IAPScreen.SendMessage("Offer8Selected");
 			}
-			else if( (PreferenceManager.getPlayerCash() + 5500) >= policep ){
+			else if( (PreferenceManager.getPlayerCash() + 5500) >= price ){
 				store.IAPScreen.SendMessage("Offer9Selected");
 			}
-			else if(( PreferenceManager.getPlayerCash() + 7500) >= policep ){
+			else if(( PreferenceManager.getPlayerCash() + 7500) >= price ){
 				store.IAPScreen.SendMessage("Offer10Selected");
 			}
-			else if((PreferenceManager.getPlayerCash() + 12500) >= policep ){
+			else if((PreferenceManager.getPlayerCash() + 12500) >= price ){
 				store.IAPScreen.SendMessage("Offer11Selected");
 			}
-			else if((PreferenceManager.getPlayerCash() + 45000) >= policep ){
+			else if((PreferenceManager.getPlayerCash() + 45000) >= price ){
 				store.IAPScreen.SendMessage("Offer12Selected");
 			}
-			else if((PreferenceManager.getPlayerCash() + 45000) >= policep ){
+			else if((PreferenceManager.getPlayerCash() + 45000) >= price ){
 				
 				store.IAPScreen.SendMessage("Offer12aSelected");
 			}

@@ -157,20 +157,20 @@ void OnGUI () {
 	if(radarBlip1Active){
 		// Tag lookups run on every GUI event, so blips follow objects spawned or destroyed at
 		// runtime.
-		GameObject[] objs04 = GameObject.FindGameObjectsWithTag(radarBlip1Tag);
-		foreach (GameObject go in objs04) { drawBlip (go,_radarBlip1Texture); }
+		GameObject[] objs = GameObject.FindGameObjectsWithTag(radarBlip1Tag);
+		foreach (GameObject go in objs) { drawBlip (go,_radarBlip1Texture); }
 	}
 	if(radarBlip2Active){
-		GameObject[] objs05 = GameObject.FindGameObjectsWithTag(radarBlip2Tag);
-		foreach (GameObject go in objs05) { drawBlip (go,_radarBlip2Texture); }
+		GameObject[] objs = GameObject.FindGameObjectsWithTag(radarBlip2Tag);
+		foreach (GameObject go in objs) { drawBlip (go,_radarBlip2Texture); }
 	}
 	if(radarBlip3Active){
-		GameObject[] objs06 = GameObject.FindGameObjectsWithTag(radarBlip3Tag);
-		foreach (GameObject go in objs06) { drawBlip (go,_radarBlip3Texture); }
+		GameObject[] objs = GameObject.FindGameObjectsWithTag(radarBlip3Tag);
+		foreach (GameObject go in objs) { drawBlip (go,_radarBlip3Texture); }
 	}
 	if(radarBlip4Active){
-		GameObject[] objs07 = GameObject.FindGameObjectsWithTag(radarBlip4Tag);
-		foreach (GameObject go in objs07) { drawBlip (go,_radarBlip4Texture); }
+		GameObject[] objs = GameObject.FindGameObjectsWithTag(radarBlip4Tag);
+		foreach (GameObject go in objs) { drawBlip (go,_radarBlip4Texture); }
 	}
 	
 	

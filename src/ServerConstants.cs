@@ -116,12 +116,10 @@ public static class ServerConstants
 
     public static string GetEncryptedText(string text)
     {
-        string source = text;
-        source = text;
-        StringBuilder input = new StringBuilder(source);
-        StringBuilder output = new StringBuilder(source.Length);
+        StringBuilder input = new StringBuilder(text);
+        StringBuilder output = new StringBuilder(text.Length);
         int i = 0;
-        while (i < source.Length)
+        while (i < text.Length)
         {
             char c = input[i];
             for (int j = 0; j < EncryptionKey.Length; j++)
@@ -136,12 +134,10 @@ public static class ServerConstants
 
     public static string GetDecryptedText(string text)
     {
-        string source = text;
-        source = text;
-        StringBuilder input = new StringBuilder(source);
-        StringBuilder output = new StringBuilder(source.Length);
+        StringBuilder input = new StringBuilder(text);
+        StringBuilder output = new StringBuilder(text.Length);
         int i = 0;
-        while (i < source.Length)
+        while (i < text.Length)
         {
             char c = input[i];
             for (int j = EncryptionKey.Length - 1; j >= 0; j--)
