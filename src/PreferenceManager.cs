@@ -33,52 +33,52 @@ public class PreferenceManager
 	public static bool HasPlayedOnce()
 	{
 		// Any non-zero stored value reads as played.
-		return PlayerPrefs.GetInt("SUBWAY_TRAFFIC_HAS_PLAYED_ONCE", 0) != 0;
+		return PlayerPrefs.GetInt(SUBWAY_TRAFFIC_HAS_PLAYED_ONCE, 0) != 0;
 	}
 
 	public static void SetHasPlayedOnce(bool flag)
 	{
 		if (flag)
 		{
-			PlayerPrefs.SetInt("SUBWAY_TRAFFIC_HAS_PLAYED_ONCE", 1);
+			PlayerPrefs.SetInt(SUBWAY_TRAFFIC_HAS_PLAYED_ONCE, 1);
 		}
 		else
 		{
-			PlayerPrefs.SetInt("SUBWAY_TRAFFIC_HAS_PLAYED_ONCE", 0);
+			PlayerPrefs.SetInt(SUBWAY_TRAFFIC_HAS_PLAYED_ONCE, 0);
 		}
 	}
 
 	public static void setEpisodeUnlocked(int episodeNumber)
 	{
-		PlayerPrefs.SetInt("EPISODE" + episodeNumber, 1);
+		PlayerPrefs.SetInt(EPISODE + episodeNumber, 1);
 	}
 
 	public static bool getEpisodeUnlockedStatus(int episodeNumber)
 	{
 		// A missing key reads as 0, so an episode counts as unlocked only once 1 has been stored.
-		return PlayerPrefs.GetInt("EPISODE" + episodeNumber) == 1;
+		return PlayerPrefs.GetInt(EPISODE + episodeNumber) == 1;
 	}
 
 	public static void setEpisodeLevelUnlocked(int episodeNumber, int levelNumber)
 	{
 		// The key joins episode and level with the "LEVEL" text, so episode 1 level 12 and episode
 		// 11 level 2 get distinct keys.
-		PlayerPrefs.SetInt("EPISODE" + episodeNumber + "LEVEL" + levelNumber, 1);
+		PlayerPrefs.SetInt(EPISODE + episodeNumber + LEVEL + levelNumber, 1);
 	}
 
 	public static bool getEpisodeLevelUnlockedStatus(int episodeNumber, int levelNumber)
 	{
-		return PlayerPrefs.GetInt("EPISODE" + episodeNumber + "LEVEL" + levelNumber) == 1;
+		return PlayerPrefs.GetInt(EPISODE + episodeNumber + LEVEL + levelNumber) == 1;
 	}
 
 	public static void setEpisodeLevelStars(int episodeNumber, int levelNumber, int stars)
 	{
-		PlayerPrefs.SetInt("EPISODE" + episodeNumber + "LEVEL" + levelNumber + "STARS", stars);
+		PlayerPrefs.SetInt(EPISODE + episodeNumber + LEVEL + levelNumber + STARS, stars);
 	}
 
 	public static int getEpisodeLevelStars(int episodeNumber, int levelNumber)
 	{
-		return PlayerPrefs.GetInt("EPISODE" + episodeNumber + "LEVEL" + levelNumber + "STARS", 0);
+		return PlayerPrefs.GetInt(EPISODE + episodeNumber + LEVEL + levelNumber + STARS, 0);
 	}
 
 	public static void setIsFirstLaunch()
@@ -199,10 +199,10 @@ public class PreferenceManager
 	public static int getAirGunRate(string gunRateName)
 	{
 		// An unset key falls back to its gun's base rate, as the numbered getters do; any other
-		// key falls back to 70.
+		// key falls back to the first gun's base rate.
 		int gun = Array.IndexOf(new string[] { K_AirGunRate1, K_AirGunRate2, K_AirGunRate3, K_AirGunRate4, K_AirGunRate5 }, gunRateName);
 		int[] baseRates = { BASE_AIR_GUN_RATE_1, BASE_AIR_GUN_RATE_2, BASE_AIR_GUN_RATE_3, BASE_AIR_GUN_RATE_4, BASE_AIR_GUN_RATE_5 };
-		return PlayerPrefs.GetInt(gunRateName, gun < 0 ? 70 : baseRates[gun]);
+		return PlayerPrefs.GetInt(gunRateName, gun < 0 ? BASE_AIR_GUN_RATE_1 : baseRates[gun]);
 	}
 
 	public void upgradeAirGunRate(string gunRateName, int pRate)
@@ -219,7 +219,7 @@ public class PreferenceManager
 
 	public static int getAirGunRate1()
 	{
-		return PlayerPrefs.GetInt(PreferenceManager.K_AirGunRate1, 70);
+		return PlayerPrefs.GetInt(PreferenceManager.K_AirGunRate1, PreferenceManager.BASE_AIR_GUN_RATE_1);
 	}
 
 	public static void upgradeAirGunRate1(int pRate)
@@ -234,7 +234,7 @@ public class PreferenceManager
 
 	public static int getAirGunRate2()
 	{
-		return PlayerPrefs.GetInt(PreferenceManager.K_AirGunRate2, 120);
+		return PlayerPrefs.GetInt(PreferenceManager.K_AirGunRate2, PreferenceManager.BASE_AIR_GUN_RATE_2);
 	}
 
 	public static void upgradeAirGunRate2(int pRate)
@@ -249,7 +249,7 @@ public class PreferenceManager
 
 	public static int getAirGunRate3()
 	{
-		return PlayerPrefs.GetInt(PreferenceManager.K_AirGunRate3, 200);
+		return PlayerPrefs.GetInt(PreferenceManager.K_AirGunRate3, PreferenceManager.BASE_AIR_GUN_RATE_3);
 	}
 
 	public static void upgradeAirGunRate3(int pRate)
@@ -264,7 +264,7 @@ public class PreferenceManager
 
 	public static int getAirGunRate4()
 	{
-		return PlayerPrefs.GetInt(PreferenceManager.K_AirGunRate4, 300);
+		return PlayerPrefs.GetInt(PreferenceManager.K_AirGunRate4, PreferenceManager.BASE_AIR_GUN_RATE_4);
 	}
 
 	public static void upgradeAirGunRate4(int pRate)
@@ -279,7 +279,7 @@ public class PreferenceManager
 
 	public static int getAirGunRate5()
 	{
-		return PlayerPrefs.GetInt(PreferenceManager.K_AirGunRate5, 450);
+		return PlayerPrefs.GetInt(PreferenceManager.K_AirGunRate5, PreferenceManager.BASE_AIR_GUN_RATE_5);
 	}
 
 	public static void upgradeAirGunRate5(int pRate)
@@ -505,7 +505,7 @@ public class PreferenceManager
 
 	public static int getGrenadeGunRate()
 	{
-		return PlayerPrefs.GetInt(PreferenceManager.K_GrenadeGunRate, 10);
+		return PlayerPrefs.GetInt(PreferenceManager.K_GrenadeGunRate, PreferenceManager.BASE_GRENADE_GUN_RATE);
 	}
 
 	public void upgradeGrenadeGunRate(int pRate)
@@ -527,8 +527,9 @@ public class PreferenceManager
 
 	public static int getAirGunAttack(string GunName)
 	{
-		// Attack values default to 5 for any key that has never been written.
-		return PlayerPrefs.GetInt(GunName, 5);
+		// Attack values default to the first air gun's base attack for any key that has never been
+		// written.
+		return PlayerPrefs.GetInt(GunName, PreferenceManager.BASE_AIR_GUN_ATTACK_1);
 	}
 
 	private static string K_GrenadeGunAttack = "GrenadeGunAttack";
@@ -591,7 +592,7 @@ public class PreferenceManager
 
 	public static int getMinesLevel()
 	{
-		return PlayerPrefs.GetInt(PreferenceManager.K_MinesLevel, 1);
+		return PlayerPrefs.GetInt(PreferenceManager.K_MinesLevel, PreferenceManager.BASE_MinesLevel);
 	}
 
 	public static void setAtillaryLevel(int pAtillaryLevel)
@@ -606,7 +607,7 @@ public class PreferenceManager
 
 	public static int getAtillaryLevel()
 	{
-		return PlayerPrefs.GetInt(PreferenceManager.K_Atillary, 1);
+		return PlayerPrefs.GetInt(PreferenceManager.K_Atillary, PreferenceManager.BASE_AtillaryLevel);
 	}
 
 	public static void setInvisiabilityLevel(int pInvisiabilityLevel)
@@ -621,7 +622,7 @@ public class PreferenceManager
 
 	public static int getInvisiabilityLevel()
 	{
-		return PlayerPrefs.GetInt(PreferenceManager.K_Invisiability, 1);
+		return PlayerPrefs.GetInt(PreferenceManager.K_Invisiability, PreferenceManager.BASE_InvisiabilityLevel);
 	}
 
 	public static void setAirStrikeLevel(int pAirStrikeLevel)
@@ -636,7 +637,7 @@ public class PreferenceManager
 
 	public static int getAirStrikeLevel()
 	{
-		return PlayerPrefs.GetInt(PreferenceManager.K_AirStrike, 1);
+		return PlayerPrefs.GetInt(PreferenceManager.K_AirStrike, PreferenceManager.BASE_AirStrikeLevel);
 	}
 
 	public static void setPlayerCash(int pCash)
@@ -646,7 +647,7 @@ public class PreferenceManager
 
 	public static int getPlayerCash()
 	{
-		return PlayerPrefs.GetInt(PreferenceManager.K_PlayerCash, 0);
+		return PlayerPrefs.GetInt(PreferenceManager.K_PlayerCash, PreferenceManager.BASE_CASH);
 	}
 
 	public static void decrementPlayerCash(int decrementBy)
@@ -691,8 +692,7 @@ public class PreferenceManager
 
 	public static int getPlayeHealth()
 	{
-		// Health and power both default to 100, matching BASE_HEALTH and BASE_POWER.
-		return PlayerPrefs.GetInt(PreferenceManager.K_PlayerHealth, 100);
+		return PlayerPrefs.GetInt(PreferenceManager.K_PlayerHealth, PreferenceManager.BASE_HEALTH);
 	}
 
 	public static void UpdatePlayerHealth(int pHealth)
@@ -708,7 +708,7 @@ public class PreferenceManager
 
 	public static int getPlayePower()
 	{
-		return PlayerPrefs.GetInt(PreferenceManager.K_PlayerPower, 100);
+		return PlayerPrefs.GetInt(PreferenceManager.K_PlayerPower, PreferenceManager.BASE_POWER);
 	}
 
 	public static void UpdatePlayerPower(int pPower)
@@ -888,7 +888,7 @@ public class PreferenceManager
 
 	public static int getKillShots()
 	{
-		return PlayerPrefs.GetInt(PreferenceManager.K_KillShots, 0);
+		return PlayerPrefs.GetInt(PreferenceManager.K_KillShots, PreferenceManager.BASE_KillShot);
 	}
 
 	private static string K_XP = "experience";

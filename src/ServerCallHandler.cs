@@ -63,8 +63,8 @@ public class ServerCallHandler : MonoBehaviour
         form.AddField("callParams", paramsVal);
         Hashtable headers = new Hashtable();
         headers.Add("Content-Type", "application/x-www-form-urlencoded");
-        headers.Add("VerificationKey", "VERIFICATION_KEY_PLACEHOLDER");
-        headers.Add("deviceid", ServerConstants.SessionID);
+        headers.Add(VerificationKeyAlias, ServerConstants.VerificationKey);
+        headers.Add(SessionIDAlias, ServerConstants.SessionID);
         WWW request = new WWW(url, form.data, headers);
         obj.StartCoroutine(ServerCallHandler.WaitForRequest(request, onComplete));
         return request;
@@ -116,8 +116,8 @@ public class ServerCallHandler : MonoBehaviour
                 {
                     ServerCallHandler.PrintMessageInLog("Done_VerifyInappPurchase: " + responce);
                     FinalServerResponse serverResponse = ServerConstants.GetValueFromJSON<FinalServerResponse>(responce);
-                    ServerCallHandler.PrintMessageInLog("ResponseStatus: " + serverResponse.ServerResponse.Response["ResponseStatus"]);
-                    ResponseStatus responseStatus = ServerConstants.GetValueFromJSON<ResponseStatus>(serverResponse.ServerResponse.Response["ResponseStatus"]);
+                    ServerCallHandler.PrintMessageInLog("ResponseStatus: " + serverResponse.ServerResponse.Response[ServerConstants.keyResponseStatus]);
+                    ResponseStatus responseStatus = ServerConstants.GetValueFromJSON<ResponseStatus>(serverResponse.ServerResponse.Response[ServerConstants.keyResponseStatus]);
                     ServerConstants.ResponceStatusCodes statusCode = ServerConstants.ResponceStatusCodes.Success;
                     if (responseStatus.info.ContainsKey((int)statusCode))
                     {
@@ -126,20 +126,20 @@ public class ServerCallHandler : MonoBehaviour
                     else
                     {
                         ServerCallHandler.PrintMessageInLog("VerifyInappPurchase Failed.");
-                        inAppVerifyCallback(ServerConstants.ResponceStatusCodes.NoResponce, "An Error occurred. Please retry.", sku);
+                        inAppVerifyCallback(ServerConstants.ResponceStatusCodes.NoResponce, ServerConstants.Responce_ExceptionString, sku);
                     }
                 }
                 catch (System.Exception ex)
                 {
                     UnityEngine.Debug.LogError(ex.ToString());
                     ServerCallHandler.PrintMessageInLog("VerifyInappPurchase Failed.");
-                    inAppVerifyCallback(ServerConstants.ResponceStatusCodes.NoResponce, "An Error occurred. Please retry.", sku);
+                    inAppVerifyCallback(ServerConstants.ResponceStatusCodes.NoResponce, ServerConstants.Responce_ExceptionString, sku);
                 }
             }
             else
             {
                 ServerCallHandler.PrintMessageInLog("VerifyInappPurchase Failed.");
-                inAppVerifyCallback(ServerConstants.ResponceStatusCodes.NoResponce, "Please connect to internet.", sku);
+                inAppVerifyCallback(ServerConstants.ResponceStatusCodes.NoResponce, ServerConstants.Responce_NoInternetError, sku);
             }
         });
     }
@@ -153,7 +153,7 @@ public class ServerCallHandler : MonoBehaviour
             if (!success)
             {
                 ServerCallHandler.PrintMessageInLog("LoadLeaderboard Failed.");
-                leaderboardLoadedStatusCallback(ServerConstants.ResponceStatusCodes.NoResponce, "Please connect to internet.", null, null);
+                leaderboardLoadedStatusCallback(ServerConstants.ResponceStatusCodes.NoResponce, ServerConstants.Responce_NoInternetError, null, null);
                 return;
             }
             try
@@ -171,13 +171,13 @@ public class ServerCallHandler : MonoBehaviour
                 else
                 {
                     ServerCallHandler.PrintMessageInLog("LoadLeaderboard Failed.");
-                    leaderboardLoadedStatusCallback(ServerConstants.ResponceStatusCodes.NoResponce, "An Error occurred. Please retry.", null, null);
+                    leaderboardLoadedStatusCallback(ServerConstants.ResponceStatusCodes.NoResponce, ServerConstants.Responce_ExceptionString, null, null);
                 }
             }
             catch (System.Exception ex)
             {
                 UnityEngine.Debug.LogError(ex.ToString());
-                leaderboardLoadedStatusCallback(ServerConstants.ResponceStatusCodes.NoResponce, "An Error occurred. Please retry.", null, null);
+                leaderboardLoadedStatusCallback(ServerConstants.ResponceStatusCodes.NoResponce, ServerConstants.Responce_ExceptionString, null, null);
             }
         });
     }
