@@ -136,7 +136,7 @@ public class ItemUpgradeManager
 
 	public static float getAirGunStability(int index)
 	{
-		return PlayerPrefs.GetFloat(ItemUpgradeManager.backUp + "AirGunStability" + index, (float)STATCONSTANTS.GunMinArmor[index]);
+		return PlayerPrefs.GetFloat(ItemUpgradeManager.backUp + "AirGunStability" + index, STATCONSTANTS.GunMinArmor[index]);
 	}
 
 	public static int getAirGunStabilityLevel(int index)
@@ -146,7 +146,7 @@ public class ItemUpgradeManager
 
 	public static float getAirGunDamage(int index)
 	{
-		return PlayerPrefs.GetFloat(ItemUpgradeManager.backUp + "AirGunDamage" + index, (float)STATCONSTANTS.GunMinDamage[index]);
+		return PlayerPrefs.GetFloat(ItemUpgradeManager.backUp + "AirGunDamage" + index, STATCONSTANTS.GunMinDamage[index]);
 	}
 
 	public static int getAirGunDamageLevel(int index)

@@ -357,19 +357,19 @@ public class PreferenceManager
 
 	public static float getAirGunStability(int index)
 	{
-		return PlayerPrefs.GetFloat(PreferenceManager.K_AirGunStability + index.ToString(), (float)STATCONSTANTS.GunMinArmor[index]);
+		return PlayerPrefs.GetFloat(PreferenceManager.K_AirGunStability + index.ToString(), STATCONSTANTS.GunMinArmor[index]);
 	}
 
 	public static void upgradeAirGunStability(int index, float pStability)
 	{
 		// Same clamp as capacity, against the armor bounds converted to float.
-		if (PreferenceManager.getAirGunStability(index) + pStability <= (float)STATCONSTANTS.GunMaxArmor[index])
+		if (PreferenceManager.getAirGunStability(index) + pStability <= STATCONSTANTS.GunMaxArmor[index])
 		{
 			PreferenceManager.setAirGunStability(index, PreferenceManager.getAirGunStability(index) + pStability);
 		}
 		else
 		{
-			PreferenceManager.setAirGunStability(index, (float)STATCONSTANTS.GunMaxArmor[index]);
+			PreferenceManager.setAirGunStability(index, STATCONSTANTS.GunMaxArmor[index]);
 		}
 	}
 
@@ -382,20 +382,20 @@ public class PreferenceManager
 
 	public static float getAirGunDamage(int index)
 	{
-		return PlayerPrefs.GetFloat(PreferenceManager.K_AirGunDamage + index.ToString(), (float)STATCONSTANTS.GunMinDamage[index]);
+		return PlayerPrefs.GetFloat(PreferenceManager.K_AirGunDamage + index.ToString(), STATCONSTANTS.GunMinDamage[index]);
 	}
 
 	public static void upgradeAirGunDamage(int index, float pDamage)
 	{
 		// Same clamp as capacity, against the damage bounds converted to float.
-		if (PreferenceManager.getAirGunDamage(index) + pDamage <= (float)STATCONSTANTS.GunMaxDamage[index])
+		if (PreferenceManager.getAirGunDamage(index) + pDamage <= STATCONSTANTS.GunMaxDamage[index])
 		{
 			UnityEngine.Debug.Log("Upgrading++++++++" + pDamage.ToString());
 			PreferenceManager.setAirGunDamage(index, PreferenceManager.getAirGunDamage(index) + pDamage);
 		}
 		else
 		{
-			PreferenceManager.setAirGunDamage(index, (float)STATCONSTANTS.GunMaxDamage[index]);
+			PreferenceManager.setAirGunDamage(index, STATCONSTANTS.GunMaxDamage[index]);
 		}
 	}
 

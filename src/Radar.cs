@@ -98,7 +98,7 @@ public bool DEV_MODE = false;
 void Start () {
 	
 	// set the sixe for the radar
-	_radarWidth = (int)((float)Screen.width * radarSize);
+	_radarWidth = (int)(Screen.width * radarSize);
 	// The radar is square, so a 1080 px wide screen at size 0.2 gives 216 x 216.
 	_radarHeight = _radarWidth;
 	
@@ -297,39 +297,39 @@ void setRadarLocation() {
 	// you could add more location types
 	switch(radarLocation){
 	case RadarLocations.TopLeft:
-		_radarCenter = new Vector2((float)(_radarWidth / 2), (float)(_radarHeight/2));
+		_radarCenter = new Vector2(_radarWidth / 2, _radarHeight/2);
 	break;
 	
 	case RadarLocations.TopCenter:
-		_radarCenter = new Vector2((float)(Screen.width/2), (float)(_radarHeight/2));
+		_radarCenter = new Vector2(Screen.width/2, _radarHeight/2);
 	break;
 	
 	case RadarLocations.TopRight:
-		_radarCenter = new Vector2((float)(Screen.width - _radarWidth / 2), (float)(_radarHeight/2));
+		_radarCenter = new Vector2(Screen.width - _radarWidth / 2, _radarHeight/2);
 	break;
 	
 	case RadarLocations.Left:
-		_radarCenter = new Vector2((float)(_radarWidth / 2), (float)(Screen.height/2));
+		_radarCenter = new Vector2(_radarWidth / 2, Screen.height/2);
 	break;
 	
 	case RadarLocations.Center:
-		_radarCenter = new Vector2((float)(Screen.width/2), (float)(Screen.height/2));
+		_radarCenter = new Vector2(Screen.width/2, Screen.height/2);
 	break;
 	
 	case RadarLocations.Right:
-		_radarCenter = new Vector2((float)(Screen.width - _radarWidth/2), (float)(Screen.height/2));
+		_radarCenter = new Vector2(Screen.width - _radarWidth/2, Screen.height/2);
 	break;
 	
 	case RadarLocations.BottomLeft:
-		_radarCenter = new Vector2((float)(_radarWidth / 2), (float)(Screen.height - _radarHeight/2));
+		_radarCenter = new Vector2(_radarWidth / 2, Screen.height - _radarHeight/2);
 	break;
 	
 	case RadarLocations.BottomCenter:
-		_radarCenter = new Vector2((float)(Screen.width/2), (float)(Screen.height - _radarHeight/2));
+		_radarCenter = new Vector2(Screen.width/2, Screen.height - _radarHeight/2);
 	break;
 	
 	case RadarLocations.BottomRight:
-		_radarCenter = new Vector2((float)(Screen.width - _radarWidth / 2), (float)(Screen.height - _radarHeight/2));
+		_radarCenter = new Vector2(Screen.width - _radarWidth / 2, Screen.height - _radarHeight/2);
 	break;
 		
 	case RadarLocations.Custom:

@@ -58,14 +58,14 @@ public class StoreTutorial : MonoBehaviour
             this.bg.SetActive(true);
             this.welcomeDialog.SetActive(true);
         }
-        NewStoreScript.OnGunUpgraded += new System.Action(this.OnGunUpgraded);
-        NewStoreScript.OnShieldUpgraded += new System.Action(this.OnShieldUpgraded);
+        NewStoreScript.OnGunUpgraded += this.OnGunUpgraded;
+        NewStoreScript.OnShieldUpgraded += this.OnShieldUpgraded;
     }
 
     private void OnDisable()
     {
-        NewStoreScript.OnGunUpgraded -= new System.Action(this.OnGunUpgraded);
-        NewStoreScript.OnShieldUpgraded -= new System.Action(this.OnShieldUpgraded);
+        NewStoreScript.OnGunUpgraded -= this.OnGunUpgraded;
+        NewStoreScript.OnShieldUpgraded -= this.OnShieldUpgraded;
     }
 
     private void OnWelcomeContinuePressed()
