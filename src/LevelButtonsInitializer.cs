@@ -58,14 +58,14 @@ public class LevelButtonsInitializer : MonoBehaviour
     /// </summary>
     public void setScrollPos(LevelButtonController info)
     {
-        Vector3 maxDistance = content.position;
+        Vector3 contentOrigin = content.position;
         Vector3 currentItem = info.transform.position;
-        maxDistance.y = 0;
-        maxDistance.z = 0;
+        contentOrigin.y = 0;
+        contentOrigin.z = 0;
 
         currentItem.y = 0;
         currentItem.z = 0;
-        float distance = Vector3.Distance(maxDistance, currentItem);
+        float distance = Vector3.Distance(contentOrigin, currentItem);
         scroll.Value = distance / scroll.ContentLength;
         
     }
