@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The level scene's jobs (G1-G8) and the drag-to-spin model (E2), built as a scene would join them.</summary>
+/// <summary>The level scene's jobs and the drag-to-spin model, built as a scene would join them.</summary>
 public class LevelTests : SceneTest
 {
     static GameObject At(string name, float x, float z, GameObject parent = null)
