@@ -13,10 +13,10 @@ public class ActionScript : MonoBehaviour
 
         // Searches the scene on each call; with no TutorialScript present the action is silently
         // ignored.
-        TutorialScript FindAfterAction = GameObject.FindObjectOfType<TutorialScript>();
-        if(FindAfterAction != null)
+        TutorialScript tutorial = GameObject.FindObjectOfType<TutorialScript>();
+        if(tutorial != null)
         {
-            FindAfterAction.AfterTutorialAction();
+            tutorial.AfterTutorialAction();
         }
         
     }
